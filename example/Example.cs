@@ -1,6 +1,6 @@
 #:project ../src/LawyerPractices.csproj
 #:property PublishAot=false
-// Does the host's part, with args[0] as the "web" database.
+// The host's part: args[0] is the "web" database.
 using System.Xml.Linq;
 using System.Xml.Xsl;
 using LawyerPractices;

@@ -1,5 +1,4 @@
-// Stand-in for the Sitecore host: only what LawyerPractices calls. A database is <item id name>
-// elements whose <field id> children hold "|"-separated IDs; a field's id is its item's.
+// Stand-in for the Sitecore host: what LawyerPractices calls, on the README's content.
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;

@@ -18,12 +18,12 @@ public class LinkTests
         """;
     readonly XslUtil util = new();
 
-    // Another database's links, not to be listed for "web" items; the context until a test sets "web".
+    // "master" links, not to be listed for "web" items; the context until a test sets "web".
     public LinkTests() => Globals.LinkDatabase.Rebuild(Context.Database = Load("master", Content));
 
     static Database Load(string name, string content) => Factory.Databases[name] = new Database(name, XDocument.Parse(content));
 
-    static XPathNodeIterator T() => XDocument.Parse("<item id='{T}'/>").CreateNavigator().Select("item");
+    static XPathNodeIterator T(string path = "item") => XDocument.Parse("<item id='{T}'/>").CreateNavigator().Select(path);
 
     [Fact]
     public void EventHandlerRebuildsWeb()
@@ -42,5 +42,6 @@ public class LinkTests
         Assert.Equal("{A}|{B}", util.GetLinkedItemIDs(T()));
         Assert.Equal("{A}", util.GetLinkedItemIDs(T(), "RELATED PAGES"));
         Assert.Equal("{A}|{B}", util.GetLinkedItemIDs(T(), ""));
+        Assert.Empty(util.GetLinkedItemIDs(T("none")));
     }
 }

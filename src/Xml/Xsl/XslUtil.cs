@@ -24,6 +24,7 @@ namespace LawyerPractices.Xml.Xsl
             if (field != null)
                 if (field == "" || field == "*") field = null;
 
+            if (itm == null) return new string[0];
             var links = Sitecore.Globals.LinkDatabase.GetReferers(itm);
 
             string[] result = null;
@@ -35,7 +36,7 @@ namespace LawyerPractices.Xml.Xsl
                 // Keeps only referrers from the item's own database, compared case-insensitively.
                 foreach (var link in links)
                     if (link.SourceDatabaseName.ToLower() == l)
-                        if (field == null || field.ToLower() == itm.Database.Items[link.SourceFieldID].Key)
+                        if (field == null || field.ToLower() == itm.Database.Items[link.SourceFieldID]?.Key)
                             rlist.Add(link.SourceItemID.ToString());
                 result = (string[])rlist.ToArray(typeof(string));
             }
@@ -47,7 +48,7 @@ namespace LawyerPractices.Xml.Xsl
         {
             // Only the first node is read, and its "id" attribute is looked up in the context
             // database.
-            xpni.MoveNext();
+            if (!xpni.MoveNext()) return null;
             return Sitecore.Context.Database.Items[xpni.Current.GetAttribute("id", "")];
         }
     }
