@@ -1,4 +1,4 @@
-// Stand-in for the Sitecore host: what LawyerPractices calls, on the README's content.
+// Stand-in for the Sitecore host: what LawyerPractices calls.
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;

@@ -32,10 +32,10 @@ namespace LawyerPractices.Xml.Xsl
             if (links != null)
             {
                 var rlist = new ArrayList();
-                var l = itm.Database.Name.ToLower();
+                var databaseName = itm.Database.Name.ToLower();
                 // Keeps only referrers from the item's own database, compared case-insensitively.
                 foreach (var link in links)
-                    if (link.SourceDatabaseName.ToLower() == l)
+                    if (link.SourceDatabaseName.ToLower() == databaseName)
                         if (field == null || field.ToLower() == itm.Database.Items[link.SourceFieldID]?.Key)
                             rlist.Add(link.SourceItemID.ToString());
                 result = (string[])rlist.ToArray(typeof(string));
